@@ -1,0 +1,31 @@
+using UnityEngine;
+
+/// <summary>
+/// The main scene's pet models, 5 houses by 4 slots stored flat at index house*4+slot; only the
+/// bought ones show.
+/// </summary>
+public class PlayerSceneMainManager : MonoBehaviour {
+
+    public static PlayerSceneMainManager instance;
+    public GameObject[] _allplayer;
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    void Start () {
+        InitPlayerVisible();
+    }
+
+    public void InitPlayerVisible()
+    {
+        for (int i = 0; i < 5; i++)
+        {
+            for (int j = 0; j < 4; j++)
+            {
+                _allplayer[(i * 4) + j].SetActive(GamePrefsKey.getPlayerIsBuy(i, j));
+            }
+        }
+    }
+}
