@@ -28,4 +28,14 @@ public class PlayerSceneMainManager : MonoBehaviour {
             }
         }
     }
+
+    /// <summary>
+    /// A tapped house is selected and its info panel opens. Houses are named 1 to 5, as the shop's
+    /// entries are named from 1.
+    /// </summary>
+    public void ButtonHouse(GameObject house)
+    {
+        GamePrefsKey.CurrentSelectPlayerTag = int.Parse(house.name) - 1;
+        UIControl.instance.ShowHouseInfo();
+    }
 }

@@ -68,6 +68,7 @@ public class UIControl : MonoBehaviour {
         // Cleared on every return to the main scene; ButtonTaskStart sets it again just before
         // loading the runner scene.
         GamePrefsKey.IsTaskModel = false;
+        ChangeGameInfo();
         StartCoroutine(WaitToTaskVisible());
     }
     IEnumerator WaitToTaskVisible()

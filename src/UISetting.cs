@@ -91,7 +91,13 @@ public class UISetting : MonoBehaviour {
         
     }
 
+    //清除存档，重新载入主场景
     public void ButtonResetData()
     {
+        PlayerPrefs.DeleteAll();
+        if (SceneController.instance != null)
+        {
+            SceneController.instance.LoadingScene("SceneMain");
+        }
     }
 }
