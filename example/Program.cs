@@ -24,9 +24,16 @@ public static class Program
             {
                 if (words[0] == "wait") Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
                 else if (words[0] == "show") Engine.Roots.ToList().ForEach(g => Show(g.transform, ""));
-                else if (words[0] == "load") SceneManager.LoadScene(words[1]);
-                else if (words[0] != "") Tap(words[0], words.Length > 1 ? words[1] : null);
-                if (words[0] == "load" || words[0].Contains('.')) Engine.Step();
+                else if (words[0] == "load")
+                {
+                    SceneManager.LoadScene(words[1]);
+                    Engine.Step();
+                }
+                else if (words[0] != "")
+                {
+                    Tap(words[0], words.Length > 1 ? words[1] : null);
+                    Engine.Step();
+                }
             }
             catch (Exception e)
             {
