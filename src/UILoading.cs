@@ -74,6 +74,8 @@ public void LoadGame(string secen_name)
             {
                 ShowAdmob();
             }
+            // A frame passes on every pass, so the load goes on while the bar has caught up with it.
+            yield return new WaitForEndOfFrame();
         }
         // Past 0.9 the bar is run out to full, then the scene is let through.
         toProgress = 1.0f;

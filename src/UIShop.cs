@@ -131,9 +131,12 @@ public class UIShop : MonoBehaviour {
                 }
             }
             // Each buy is worth that level's experience split over the pets unlocked at it, plus
-            // 2; with 120 and 3 pets, 40+2 = 42. If no pet unlocks at this level, count is 0 and
-            // the float division gives infinity.
-            GamePrefsKey.ChangeCurrentExp(GamePrefsKey.Level_Exp[GamePrefsKey.GetGameCurrentLevelData()] / count+2f);
+            // 2; with 120 and 3 pets, 40+2 = 42. If no pet unlocks at this level there is nothing to
+            // split, and the buy gives no experience.
+            if (count > 0)
+            {
+                GamePrefsKey.ChangeCurrentExp(GamePrefsKey.Level_Exp[GamePrefsKey.GetGameCurrentLevelData()] / count+2f);
+            }
         }
         InitAllPlayerData();
     }

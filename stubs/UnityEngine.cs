@@ -202,11 +202,11 @@ namespace UnityEngine
     public class AsyncOperation
     {
         internal string scene;
-        float loaded;
+        internal int started = Engine.frame;
         public bool allowSceneActivation;
-        // The scene loads on as it is polled, as Unity's loader thread does, and holds at 0.9 until
+        // The scene loads on a tenth a frame, so only while frames pass, and holds at 0.9 until
         // activation is allowed.
-        public float progress { get { return loaded = Math.Min(0.9f, loaded + 0.1f); } }
+        public float progress { get { return Math.Min(0.9f, (Engine.frame - started) * 0.1f); } }
     }
 
     public class AudioClip : Object { }
@@ -241,7 +241,7 @@ namespace UnityEngine
         internal static bool building;
         internal static string pendingScene;
         internal static AsyncOperation pendingLoad;
-        static int frame;
+        internal static int frame;
         static readonly List<MonoBehaviour> starts = new List<MonoBehaviour>();
         static readonly List<(MonoBehaviour owner, IEnumerator body, float until)> routines = new List<(MonoBehaviour, IEnumerator, float)>();
         static readonly List<Func<bool>> tweens = new List<Func<bool>>();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -19,7 +20,8 @@ public abstract class GameTest
         GamePrefsKey.CurrentSelectPlayerTag = GamePrefsKey.CurrentSelectPlayerSmallTag = 0;
         UIControl.IsShowMoreApp = true;
         AndroidNativeUtility.InstalledPackages.Clear();
-        Scenes.Boot();
+        // A loading screen that holds the thread would freeze the game; here it fails the test.
+        Assert.True(Task.Run(Scenes.Boot).Wait(TimeSpan.FromSeconds(10)), "the loading screen froze");
     }
 
     // A tap as the example takes it, then one frame.
