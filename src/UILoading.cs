@@ -24,9 +24,9 @@ public class UILoading : MonoBehaviour {
     void Awake()
     {
         GoogleMobileAd.Init();
-        IAnalytics fus = MonoSingleton<Flurry>.Instance;
-        fus.SetLogLevel(LogLevel.All);
-        fus.StartSession(_iosApiKey, _androidApiKey);
+        IAnalytics flurry = MonoSingleton<Flurry>.Instance;
+        flurry.SetLogLevel(LogLevel.All);
+        flurry.StartSession(_iosApiKey, _androidApiKey);
         ads_is_show = false;
     }
 
@@ -35,19 +35,18 @@ public class UILoading : MonoBehaviour {
         GoogleMobileAd.StartInterstitialAd();
         GoogleMobileAd.LoadInterstitialAd();//加载广告
 
-        string scene_name = "SceneMain";
-        LoadGame(scene_name);
+        LoadGame("SceneMain");
 	}
 
    
 
 
 
-public void LoadGame(string secen_name)
+public void LoadGame(string scene_name)
     {
-        StartCoroutine(StartLoading_4(secen_name));
+        StartCoroutine(StartLoading(scene_name));
     }
-    IEnumerator StartLoading_4(string scene)
+    IEnumerator StartLoading(string scene)
     {
         //这个方法会返回一个 AsyncOperation 对象 ， 这个对象包含异步操作的加载进度。
         op = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(scene);
@@ -104,8 +103,8 @@ public void LoadGame(string secen_name)
     }
 
 
-    private void SetLoadingPercentage(float silder_num)
+    private void SetLoadingPercentage(float slider_num)
     {
-        loadingSlider.value = silder_num;
+        loadingSlider.value = slider_num;
     }
 }
