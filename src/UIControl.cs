@@ -207,8 +207,7 @@ public class UIControl : MonoBehaviour {
         AudioManager.PlayButtonClick();
         // The button name must be a plain integer within moreApp; anything else makes the parse or
         // the index throw.
-        int a = int.Parse(ButtonName); 
-        Application.OpenURL(moreApp[a]);
+        Application.OpenURL(moreApp[int.Parse(ButtonName)]);
 
     }
     //更多面板标题
@@ -314,16 +313,16 @@ public class UIControl : MonoBehaviour {
         panelhouseinfo.SetActive(false);
     }
 
-    string scene_vist = "SceneVisit";
+    string scene_visit = "SceneVisit";
     string scene_run = "SceneRunner";
 
     //点击参观小矮人
     public void ButtonHouseInfoVisit(GameObject _obj)
     {
-        SetPLyerSmallTag(_obj);
+        SetPlayerSmallTag(_obj);
         if (SceneController.instance)
         {
-            SceneController.instance.LoadingScene(scene_vist);
+            SceneController.instance.LoadingScene(scene_visit);
         }
 
 
@@ -332,7 +331,7 @@ public class UIControl : MonoBehaviour {
     //点击与小矮人一起跑
     public void ButtonHouseInfoRun(GameObject _obj)
     {
-        SetPLyerSmallTag(_obj);
+        SetPlayerSmallTag(_obj);
         if (SceneController.instance)
         {
             SceneController.instance.LoadingScene(scene_run);
@@ -341,7 +340,7 @@ public class UIControl : MonoBehaviour {
 
 
     //设置角色的小标签
-    void SetPLyerSmallTag(GameObject _obj)
+    void SetPlayerSmallTag(GameObject _obj)
     {
         int index = 0;
         // If _obj is not one of the pet slots, index ends at pet.Length, which is no valid slot.
