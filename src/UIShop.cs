@@ -106,12 +106,12 @@ public class UIShop : MonoBehaviour {
         AudioManager.PlayButtonGetCoin();
         //取出标签
         int gameobjecttag = int.Parse(tag_obj.name) - 1;
-        int price=GamePrefsKey.GetPetPrice((int)(gameobjecttag / 4),(int)(gameobjecttag%4));
+        int price=GamePrefsKey.GetPetPrice(gameobjecttag / 4,gameobjecttag%4);
         // With too few coins nothing changes and the grid is just redrawn.
         if (price <= GamePrefsKey.GetGameCoins())
         {         
             GamePrefsKey.AddGameCoins(-price);
-            GamePrefsKey.SavePlayerIsBuy((int)(gameobjecttag / 4), (int)(gameobjecttag % 4), true);
+            GamePrefsKey.SavePlayerIsBuy(gameobjecttag / 4, gameobjecttag % 4, true);
 
             if (PlayerSceneMainManager.instance != null)
             {
