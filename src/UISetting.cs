@@ -17,10 +17,10 @@ public class UISetting : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        StartCoroutine(WaitToCameraVisible());
+        StartCoroutine(WaitToInitMusicAndSound());
 	}
     //初始化音乐和音效
-    IEnumerator WaitToCameraVisible()
+    IEnumerator WaitToInitMusicAndSound()
     {
         // Saved settings are applied after half a second, not in Start itself.
         yield return new WaitForSeconds(0.5f);
@@ -51,8 +51,7 @@ public class UISetting : MonoBehaviour {
 
     void InitSound()
     {
-         bool issoundopen = GamePrefsKey.GetIsSound();
-         if (issoundopen)
+         if (GamePrefsKey.GetIsSound())
          {
              // Sound effects are all or nothing: volume 1 when on, 0 when off.
              AudioManager.SetSFXVolume(1);  
@@ -77,8 +76,7 @@ public class UISetting : MonoBehaviour {
     }
     void InitMusic()
     {
-        bool issoundopen = GamePrefsKey.GetIsMusic();
-        if (issoundopen)
+        if (GamePrefsKey.GetIsMusic())
         {
             AudioManager.SetMusicVolume(1);
             _musicclose.SetActive(false);
