@@ -23,7 +23,7 @@ public class UIUpgrade : MonoBehaviour {
 	
 	}
 
-    void Initdata()
+    void InitData()
     {
         foreach (var data in spriteicon)
         {
@@ -62,7 +62,7 @@ public class UIUpgrade : MonoBehaviour {
     public void ShowUIUpgrade()
     {
         _panel.SetActive(true);
-        Initdata();
+        InitData();
         _panel.transform.FindChild("BG").localScale = new Vector3(0.1f, 0.1f, 0.1f);
         _panel.transform.FindChild("BG").DOScale(1, 0.4f);
     }
@@ -72,10 +72,10 @@ public class UIUpgrade : MonoBehaviour {
         // The shrink lasts 0.4 s, the same as the wait, so the panel is switched off only after it
         // has shrunk away.
         _panel.transform.FindChild("BG").DOScale(0, 0.4f);
-        StartCoroutine(WaitToHouseInfoHide());
+        StartCoroutine(WaitToPanelHide());
 
     }
-    System.Collections.IEnumerator WaitToHouseInfoHide()
+    System.Collections.IEnumerator WaitToPanelHide()
     {
         yield return new WaitForSeconds(0.4f);
         _panel.SetActive(false);
