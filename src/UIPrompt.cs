@@ -37,7 +37,7 @@ public class UIPrompt : MonoBehaviour {
         }
         
         _panel.SetActive(true);
-        ChangeBgAlpha(_out,_in);
+        ChangeBgPosition(_out,_in);
         StartCoroutine(WaitToHideBg());
     }
 
@@ -51,7 +51,7 @@ public class UIPrompt : MonoBehaviour {
     {
         // The 0.6 s wait is the time allowed for the slide out before the panel is switched off.
         StartCoroutine(WaitToHide());
-        ChangeBgAlpha(_in,_out);
+        ChangeBgPosition(_in,_out);
     }
     IEnumerator WaitToHide()
     {
@@ -60,7 +60,7 @@ public class UIPrompt : MonoBehaviour {
     }
 
     //移动背景位置
-    void ChangeBgAlpha(Transform from_a,Transform to_a)
+    void ChangeBgPosition(Transform from_a,Transform to_a)
     {
         TweenPosition _tween = _spritebg.GetComponent<TweenPosition>();
         _tween.from = from_a.localPosition;
