@@ -15,7 +15,7 @@ public class UIMoreGames : MonoBehaviour {
 
     //标志
     int CurrentIndex;
-    int CurrentIndex2;
+    int ShownIndex;
     //游戏的列表
     string[] GameLink = { "com.example.horse.run", "com.example.cookie", "com.example.animals.bubble", "com.example.pet.bubble", "com.example.animals.home","com.example.talking.pet"};
     void Awake()
@@ -63,7 +63,7 @@ public class UIMoreGames : MonoBehaviour {
             //显示对应的游戏面板
             MorePanel[CurrentIndex].SetActive(true);
             //获取当前的面板
-            CurrentIndex2 = CurrentIndex;
+            ShownIndex = CurrentIndex;
             //显示按钮
             ClickButton.SetActive(true);
             CloseButton.SetActive(true);
@@ -94,7 +94,7 @@ public class UIMoreGames : MonoBehaviour {
     public void ClickDownLoad()
     {
         //链接去谷歌
-        Application.OpenURL("market://details?id=" + GameLink[CurrentIndex2]);
+        Application.OpenURL("market://details?id=" + GameLink[ShownIndex]);
     }
     //关闭
     public void CloseMore()
