@@ -202,7 +202,7 @@ namespace UnityEngine
     public class AsyncOperation
     {
         internal string scene;
-        internal int started = Engine.frame;
+        readonly int started = Engine.frame;
         public bool allowSceneActivation;
         // The scene loads on a tenth a frame, so only while frames pass, and holds at 0.9 until
         // activation is allowed.
